@@ -840,9 +840,9 @@ namespace FlowMaker
             }
             catch (Exception ex)
             {
-                // On failure the method only shows the message and carries on, so Worksheet may
-                // still be null for the reads that follow.
+                // On failure the method only shows the message and stops.
                 MessageBox.Show(ex.Message);
+                return;
             }
 
             Excel.Range range = Worksheet.Cells[3, "C"];
@@ -877,7 +877,7 @@ namespace FlowMaker
             } else if (standard == "NR") {
                 WriteNRResultPos(TestFlowWorksheet, band, bw, mod);
             } else if (standard == "WCDMA") {
-                WriteWCDMAResultPos(TestFlowWorksheet, dutType, standard, bw, mod);
+                WriteWCDMAResultPos(TestFlowWorksheet, dutType, standard, band, mod);
             }
 
             // The workbook is closed before its COM reference is released, and Quit comes before
@@ -887,6 +887,140 @@ namespace FlowMaker
             ReleaseExcelObject(xlWorkbook);
             xlApp.Quit();
             ReleaseExcelObject(xlApp);
+        }
+
+        /// <summary>
+        /// Text of one TestFlow cell: an empty cell gives "" and a number typed as 15 gives "15".
+        /// </summary>
+        private string GetCellText(Excel._Worksheet sheet, int row, string column) {
+            Excel.Range range = sheet.Cells[row, column];
+            return Convert.ToString((object)range.Value);
+        }
+
+        /// <summary>
+        /// A single result position as "tab!ColumnRow". A row of -1 or 0 means the step has no
+        /// cell and gives "".
+        /// </summary>
+        private string GetCellPos(string tab, string column, int row) {
+            if (row <= 0) {
+                return "";
+            }
+            return tab + "!" + column + Convert.ToString(row);
+        }
+
+        /// <summary>
+        /// Puts a step's result position into column I of its TestFlow row and adds it, with the
+        /// row number, as a line to textBox2. A step with no cell ("") leaves the row as it is.
+        /// </summary>
+        private void WriteStepPos(Excel._Worksheet sheet, int row, string pos) {
+            if (pos == "") {
+                return;
+            }
+
+            Excel.Range range = sheet.Cells[row, "I"];
+            range.Value = pos;
+            textBox2.AppendText(Convert.ToString(row) + " " + pos + "\r\n");
+        }
+
+        /// <summary>
+        /// Writes the result position of each LTE step of TestFlow, from row 2 down to the first
+        /// row without a test id. bAbove23 is set when the product text contains "23".
+        /// </summary>
+        private void WriteLTEResultPos(Excel._Worksheet sheet, string pro, string standard, string band, string bw, string mod) {
+            bool bAbove23 = pro.IndexOf("23") >= 0;
+
+            for (int row = 2; GetCellText(sheet, row, "A") != ""; row++) {
+                string testId = GetCellText(sheet, row, "A");
+                string direction = GetCellText(sheet, row, "B");
+                string volt = GetCellText(sheet, row, "C");
+                string temp = GetCellText(sheet, row, "D");
+                string freqRange = GetCellText(sheet, row, "E");
+
+                string pos = "";
+                if (testId.IndexOf("OOB") >= 0) {
+                    pos = GetLteOobPos(standard, direction, volt, temp, bw, mod, band, freqRange, bAbove23);
+                } else if (testId.IndexOf("RXSPU") >= 0) {
+                    pos = GetLteRxSpuPos(standard, volt, temp, bw, mod, band, freqRange);
+                } else if (testId.IndexOf("SPU") >= 0) {
+                    pos = GetLteTxSpuPos(standard, direction, volt, temp, bw, mod, band, freqRange);
+                } else {
+                    pos = GetCellPos(GetLTESheetName(standard, band), GetLTEColumnPos(volt, bw, mod),
+                                     GetLteRowPos(testId, freqRange, temp, band, bw));
+                }
+
+                WriteStepPos(sheet, row, pos);
+            }
+        }
+
+        /// <summary>
+        /// Writes the result position of each NR step of TestFlow. The tab is "NR" and the band
+        /// number, named by the same rule as the LTE tabs. UL steps take the UL helpers and DL
+        /// steps the DL ones; any other direction writes nothing.
+        /// </summary>
+        private void WriteNRResultPos(Excel._Worksheet sheet, string band, string bw, string mod) {
+            string tab = GetLTESheetName("NR", band);
+
+            for (int row = 2; GetCellText(sheet, row, "A") != ""; row++) {
+                string testId = GetCellText(sheet, row, "A");
+                string direction = GetCellText(sheet, row, "B");
+                string volt = GetCellText(sheet, row, "C");
+                string temp = GetCellText(sheet, row, "D");
+                string freqRange = GetCellText(sheet, row, "E");
+                string scs = GetCellText(sheet, row, "F");
+                string rb = GetCellText(sheet, row, "G");
+                string waveform = GetCellText(sheet, row, "H");
+
+                string pos = "";
+                if (direction == "UL") {
+                    if (testId.IndexOf("OOB") >= 0) {
+                        pos = GetNrULOobPos(tab, scs, volt, temp, mod, waveform, freqRange);
+                    } else if (testId.IndexOf("SPU") >= 0) {
+                        pos = GetNrULSpuPos(tab, testId, volt, scs, rb, waveform, temp, freqRange);
+                    } else {
+                        pos = GetCellPos(tab, GetNrColumnPos(volt, scs),
+                                         GetNrULRowPos(temp, mod, rb, waveform, testId, freqRange));
+                    }
+                } else if (direction == "DL") {
+                    if (testId.IndexOf("OOB") >= 0) {
+                        pos = GetNrDLOobPos(tab, scs, volt, temp, mod, freqRange);
+                    } else if (testId.IndexOf("SPU") >= 0) {
+                        pos = GetNrDLSpuPos(tab, testId, volt, scs, temp, freqRange);
+                    } else {
+                        pos = GetCellPos(tab, GetNrColumnPos(volt, scs), GetNrDLRowPos(temp, mod, testId, freqRange));
+                    }
+                }
+
+                WriteStepPos(sheet, row, pos);
+            }
+        }
+
+        /// <summary>
+        /// Writes the result position of each WCDMA step of TestFlow. The tab comes from the band,
+        /// and the counts and rows of the multi-cell helpers from dutType.
+        /// </summary>
+        private void WriteWCDMAResultPos(Excel._Worksheet sheet, DUT_TYPE dutType, string standard, string band, string mod) {
+            for (int row = 2; GetCellText(sheet, row, "A") != ""; row++) {
+                string testId = GetCellText(sheet, row, "A");
+                string volt = GetCellText(sheet, row, "C");
+                string temp = GetCellText(sheet, row, "D");
+                string freqRange = GetCellText(sheet, row, "E");
+
+                string pos = "";
+                if (testId.IndexOf("OOB") >= 0) {
+                    pos = GetWcdmaOobPos(standard, dutType, volt, temp, mod, band, freqRange);
+                } else if (testId.IndexOf("RXSPU") >= 0) {
+                    pos = GetWcdmaRxSpuPos(standard, dutType, volt, temp, mod, band, freqRange);
+                } else if (testId.IndexOf("SPU") >= 0) {
+                    pos = GetWcdmaTxSpuPos(standard, dutType, volt, temp, mod, band, freqRange);
+                } else if (testId.IndexOf("ACLR") >= 0) {
+                    pos = GetWcdmaAclrPos(standard, volt, temp, mod, band, freqRange);
+                } else {
+                    pos = GetCellPos(GetWcdmaSheetName(standard, band), GetWcdmaColumnPos(volt, mod),
+                                     GetWcdmaRowPos(testId, freqRange, temp));
+                }
+
+                WriteStepPos(sheet, row, pos);
+            }
         }
 
         /// <summary>
@@ -1357,15 +1491,15 @@ namespace FlowMaker
         }
 
         /// <summary>
-        /// Releases one COM reference and forces a collection, so Excel can exit once all
-        /// references are gone. Setting obj to null only clears the local parameter, not the
+        /// Releases one COM reference, if obj is a COM object, and forces a collection, so Excel
+        /// can exit once all references are gone. Setting obj to null only clears the local parameter, not the
         /// caller's variable.
         /// </summary>
         private static void ReleaseExcelObject(object obj)
         {
             try
             {
-                if (obj != null)
+                if (obj != null && Marshal.IsComObject(obj))
                 {
                     Marshal.ReleaseComObject(obj);
                     obj = null;
