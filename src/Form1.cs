@@ -929,8 +929,11 @@ namespace FlowMaker
         private void WriteLTEResultPos(Excel._Worksheet sheet, string pro, string standard, string band, string bw, string mod) {
             bool bAbove23 = pro.IndexOf("23") >= 0;
 
-            for (int row = 2; GetCellText(sheet, row, "A") != ""; row++) {
+            for (int row = 2; ; row++) {
                 string testId = GetCellText(sheet, row, "A");
+                if (testId == "") {
+                    break;
+                }
                 string direction = GetCellText(sheet, row, "B");
                 string volt = GetCellText(sheet, row, "C");
                 string temp = GetCellText(sheet, row, "D");
@@ -960,8 +963,11 @@ namespace FlowMaker
         private void WriteNRResultPos(Excel._Worksheet sheet, string band, string bw, string mod) {
             string tab = GetLTESheetName("NR", band);
 
-            for (int row = 2; GetCellText(sheet, row, "A") != ""; row++) {
+            for (int row = 2; ; row++) {
                 string testId = GetCellText(sheet, row, "A");
+                if (testId == "") {
+                    break;
+                }
                 string direction = GetCellText(sheet, row, "B");
                 string volt = GetCellText(sheet, row, "C");
                 string temp = GetCellText(sheet, row, "D");
@@ -999,8 +1005,11 @@ namespace FlowMaker
         /// and the counts and rows of the multi-cell helpers from dutType.
         /// </summary>
         private void WriteWCDMAResultPos(Excel._Worksheet sheet, DUT_TYPE dutType, string standard, string band, string mod) {
-            for (int row = 2; GetCellText(sheet, row, "A") != ""; row++) {
+            for (int row = 2; ; row++) {
                 string testId = GetCellText(sheet, row, "A");
+                if (testId == "") {
+                    break;
+                }
                 string volt = GetCellText(sheet, row, "C");
                 string temp = GetCellText(sheet, row, "D");
                 string freqRange = GetCellText(sheet, row, "E");
@@ -1492,8 +1501,8 @@ namespace FlowMaker
 
         /// <summary>
         /// Releases one COM reference, if obj is a COM object, and forces a collection, so Excel
-        /// can exit once all references are gone. Setting obj to null only clears the local parameter, not the
-        /// caller's variable.
+        /// can exit once all references are gone. Setting obj to null only clears the local
+        /// parameter, not the caller's variable.
         /// </summary>
         private static void ReleaseExcelObject(object obj)
         {
