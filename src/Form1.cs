@@ -837,56 +837,62 @@ namespace FlowMaker
 
                 Worksheet = (Excel._Worksheet)xlWorkbook.Sheets["General"];
                 TestFlowWorksheet = (Excel._Worksheet)xlWorkbook.Sheets["TestFlow"];
+
+                // Value is dynamic, and an empty cell gives null; each cell is read as text, so an
+                // empty cell gives "" for the IndexOf calls below.
+                Excel.Range range = Worksheet.Cells[3, "C"];
+                string pro = Convert.ToString((object)range.Value);
+
+                Excel.Range range2 = Worksheet.Cells[5, "C"];
+                string standard = Convert.ToString((object)range2.Value);
+
+                Excel.Range range3 = Worksheet.Cells[6, "C"];
+                string band = Convert.ToString((object)range3.Value);
+
+                Excel.Range range4 = Worksheet.Cells[7, "C"];
+                string bw = Convert.ToString((object)range4.Value);
+
+                Excel.Range range5 = Worksheet.Cells[8, "C"];
+                string mod = Convert.ToString((object)range5.Value);
+
+                // Substring match, so any product text containing "BS" counts as a base station
+                // before "Repeater" is checked.
+                if (pro.IndexOf("BS") >= 0) {
+                    dutType = DUT_TYPE.BASE_STATION;
+                } else if (pro.IndexOf("Repeater") >= 0) {
+                    dutType = DUT_TYPE.REPEATER;
+                }
+
+                // Only the exact texts "LTE", "NR" and "WCDMA" are handled; any other standard
+                // writes nothing but still saves and closes.
+                if (standard == "LTE") {
+                    WriteLTEResultPos(TestFlowWorksheet, pro, standard, band, bw, mod);
+                } else if (standard == "NR") {
+                    WriteNRResultPos(TestFlowWorksheet, band, bw, mod);
+                } else if (standard == "WCDMA") {
+                    WriteWCDMAResultPos(TestFlowWorksheet, dutType, standard, band, mod);
+                }
             }
             catch (Exception ex)
             {
-                // On failure the method only shows the message and stops.
+                // On failure the method only shows the message; the workbook and Excel are still
+                // closed below.
                 MessageBox.Show(ex.Message);
-                return;
             }
-
-            Excel.Range range = Worksheet.Cells[3, "C"];
-            // Value is dynamic; a numeric or empty cell does not yield a string here, and the
-            // IndexOf calls below need a non-null string.
-            string pro = range.Value;
-
-            Excel.Range range2 = Worksheet.Cells[5, "C"];
-            string standard = range2.Value;
-
-            Excel.Range range3 = Worksheet.Cells[6, "C"];
-            string band = range3.Value;
-
-            Excel.Range range4 = Worksheet.Cells[7, "C"];
-            string bw = range4.Value;
-
-            Excel.Range range5 = Worksheet.Cells[8, "C"];
-            string mod = range5.Value;
-
-            // Substring match, so any product text containing "BS" counts as a base station before
-            // "Repeater" is checked.
-            if (pro.IndexOf("BS") >= 0) {
-                dutType = DUT_TYPE.BASE_STATION;
-            } else if (pro.IndexOf("Repeater") >= 0) {
-                dutType = DUT_TYPE.REPEATER;
+            finally
+            {
+                // The workbook is closed before its COM reference is released, and Quit comes
+                // before the application is released; the range and sheet references obtained
+                // above are not released here.
+                if (xlWorkbook != null) {
+                    xlWorkbook.Close(true, Type.Missing, Type.Missing);
+                    ReleaseExcelObject(xlWorkbook);
+                }
+                if (xlApp != null) {
+                    xlApp.Quit();
+                    ReleaseExcelObject(xlApp);
+                }
             }
-
-            // Only the exact texts "LTE", "NR" and "WCDMA" are handled; any other standard writes
-            // nothing but still saves and closes.
-            if (standard == "LTE") {
-                WriteLTEResultPos(TestFlowWorksheet, pro, standard, band, bw, mod);
-            } else if (standard == "NR") {
-                WriteNRResultPos(TestFlowWorksheet, band, bw, mod);
-            } else if (standard == "WCDMA") {
-                WriteWCDMAResultPos(TestFlowWorksheet, dutType, standard, band, mod);
-            }
-
-            // The workbook is closed before its COM reference is released, and Quit comes before
-            // the application is released; the range and sheet references obtained above are not
-            // released here.
-            xlWorkbook.Close(true, Type.Missing, Type.Missing);
-            ReleaseExcelObject(xlWorkbook);
-            xlApp.Quit();
-            ReleaseExcelObject(xlApp);
         }
 
         /// <summary>

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using ClosedXML.Excel;
 using Xunit;
 
@@ -86,6 +88,29 @@ namespace FlowMaker.Tests
             }
         }
 
+        /// <summary>
+        /// Like Write, while a timer closes each message box that the Write button shows; returns
+        /// how many were shown.
+        /// </summary>
+        private static int WriteClosingMessages(string path)
+        {
+            int shown = 0;
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(open => !(open is Form1)).ToArray())
+                    {
+                        shown++;
+                        open.Close();
+                    }
+                };
+                timer.Start();
+                Write(path);
+            }
+            return shown;
+        }
+
         [Fact]
         public void Write_LteWorkbook_FillsColumnIAndListsPositions()
         {
@@ -137,6 +162,35 @@ namespace FlowMaker.Tests
             Assert.Equal(new[] {
                 "WCDMA 1!G50,WCDMA 1!G58",
                 "WCDMA 1!H141,WCDMA 1!H153,WCDMA 1!H165" }, ReadColumnI(path, 2));
+        }
+
+        /// <summary>
+        /// An empty product cell reads as "": the steps are still written.
+        /// </summary>
+        [Fact]
+        public void Write_EmptyProduct_FillsColumnI()
+        {
+            string path = MakeWorkbook(null, "LTE", "B28", "10M", "64QAM",
+                new object[] { "POWER-KC", "DL", "LV", "HT", "M" });
+
+            Assert.Equal("2 LTE 28!AV26\r\n", Write(path));
+        }
+
+        /// <summary>
+        /// A workbook without TestFlow shows the message once and stops before General is read.
+        /// </summary>
+        [Fact]
+        public void Write_WorkbookWithoutTestFlow_ShowsMessageAndStops()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            files.Add(path);
+            using (var book = new XLWorkbook())
+            {
+                book.AddWorksheet("General");
+                book.SaveAs(path);
+            }
+
+            Assert.Equal(1, WriteClosingMessages(path));
         }
 
         [Fact]
