@@ -57,7 +57,7 @@ namespace FlowMaker
         /// gives 1*26+2 = 28. Null, empty or three-letter names give -1. Characters outside A-Z are
         /// not checked.
         /// </summary>
-        public static int TranslateColumunNameToIndex(string columnName)
+        public static int TranslateColumnNameToIndex(string columnName)
         {
             if (columnName == null)
             {
@@ -156,7 +156,7 @@ namespace FlowMaker
                     break;
             }
 
-            int index = TranslateColumunNameToIndex(column) + baseh * offsetIndex + basew + increment;
+            int index = TranslateColumnNameToIndex(column) + baseh * offsetIndex + basew + increment;
             string col = GetExcelColumnName(index);
 
             return col;
@@ -800,7 +800,7 @@ namespace FlowMaker
                     break;
             }
 
-            int index = TranslateColumunNameToIndex(column) + basew + baseh;
+            int index = TranslateColumnNameToIndex(column) + basew + baseh;
             string col = GetExcelColumnName(index);
 
             return col;
@@ -1121,20 +1121,20 @@ namespace FlowMaker
                     break;
             }
 
-            int extral_offset = 0;
+            int extra_offset = 0;
             // QPSK is tested first. The QAM checks need both the order and "QAM" in the text, so
             // "16QAM" does not match the 256 or 1024 branches, which are tested later. An
             // unrecognised modulation returns "".
             if (mod.IndexOf("QPSK")>=0) {
-                extral_offset = extral_offset;
+                extra_offset = extra_offset;
             } else if (mod.IndexOf("16")>=0 && mod.IndexOf("QAM") >=0) {
-                extral_offset = extral_offset + 12;
+                extra_offset = extra_offset + 12;
             } else if (mod.IndexOf("64") >= 0 && mod.IndexOf("QAM") >= 0) {
-                extral_offset = extral_offset + 24;
+                extra_offset = extra_offset + 24;
             } else if ( mod.IndexOf("256")>=0 && mod.IndexOf("QAM") >=0) {
-                extral_offset = extral_offset + 36;
+                extra_offset = extra_offset + 36;
             } else if (mod.IndexOf("1024") >= 0 && mod.IndexOf("QAM") >= 0) {
-                extral_offset = extral_offset + 48;
+                extra_offset = extra_offset + 48;
             } else {
                 return "";
             }
@@ -1142,7 +1142,7 @@ namespace FlowMaker
             string otherCells = "";
 
             for (int subblockIndex = 0; subblockIndex < 3; subblockIndex++) {
-                int row_pos = row + subblockIndex * base_height + baseh + basew + extral_offset;
+                int row_pos = row + subblockIndex * base_height + baseh + basew + extra_offset;
                 otherCells += (tab + "!" + column + Convert.ToString(row_pos) + ",");
             }
 
@@ -1381,17 +1381,17 @@ namespace FlowMaker
                     break;
             }
 
-            int extral_offset = 0;
+            int extra_offset = 0;
             if (waveform == "CP") {
-                extral_offset = extral_offset + 32;
+                extra_offset = extra_offset + 32;
                 if (mod.IndexOf("QPSK")>=0) {
-                    extral_offset = extral_offset;
+                    extra_offset = extra_offset;
                 } else if (mod.IndexOf("16")>=0 && mod.IndexOf("QAM")>=0) {
-                    extral_offset = extral_offset + 32;
+                    extra_offset = extra_offset + 32;
                 }else if (mod.IndexOf("64") >=0 && mod.IndexOf("QAM")>=0) {
-                    extral_offset = extral_offset + 64;
+                    extra_offset = extra_offset + 64;
                 } else if (mod.IndexOf("256")>=0 && mod.IndexOf("QAM")>=0) {
-                    extral_offset = extral_offset + 96;
+                    extra_offset = extra_offset + 96;
                 } else {
                     return "";
                 }
@@ -1400,7 +1400,7 @@ namespace FlowMaker
             string otherCells = "";
 
             for (int subblockIndex = 0; subblockIndex < 4; subblockIndex++) {
-                int row_pos = row + subblockIndex * base_height + baseh + basew + extral_offset;
+                int row_pos = row + subblockIndex * base_height + baseh + basew + extra_offset;
                 otherCells += (tab + "!" + column + Convert.ToString(row_pos) + ",");
             }
 
