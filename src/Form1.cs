@@ -113,7 +113,7 @@ namespace FlowMaker
             string column = "H";////NV
 
             int basew = 0;
-            int baseh = 26;
+            int block_width = 26;
 
             int offsetIndex = -1;
             switch (bw) {
@@ -156,7 +156,7 @@ namespace FlowMaker
                     break;
             }
 
-            int index = TranslateColumnNameToIndex(column) + baseh * offsetIndex + basew + increment;
+            int index = TranslateColumnNameToIndex(column) + block_width * offsetIndex + basew + increment;
             string col = GetExcelColumnName(index);
 
             return col;
@@ -735,39 +735,39 @@ namespace FlowMaker
         private int GetWcdmaRowPos(string testId, string freqRange, string temp)
         {
             int wl_offset = 9;
+            int baseh = 0;
             int basew = 0;
-            int height = 0;
             if (testId.IndexOf("POWER")>=0) {
                 wl_offset = wl_offset+ 12;
             } else if (testId.IndexOf("OBW")>=0) {
                 wl_offset = wl_offset + 24;
             }
             if (freqRange.Equals("L")) {
-                basew = 0;
+                baseh = 0;
             } else if (freqRange.Equals("M")) {
-                basew = basew + 4;
+                baseh = baseh + 4;
             } else if (freqRange.Equals("H")) {
-                basew = basew + 8;
+                baseh = baseh + 8;
             }
 
             switch (temp) {
                 case "NT":
-                    height = 0;
+                    basew = 0;
                     break;
                 case "HT":
-                    height = height + 1;
+                    basew = basew + 1;
                     break;
                 case "LT":
-                    height = height + 2;
+                    basew = basew + 2;
                     break;
                 case "WT":
-                    height = height + 3;
+                    basew = basew + 3;
                     break;
                 default:
                     break;
             }
 
-            return wl_offset + basew + height;
+            return wl_offset + baseh + basew;
         }
 
         /// <summary>
@@ -784,23 +784,23 @@ namespace FlowMaker
                 basew = basew + 13;
             } else ;
 
-            int baseh = 0;
+            int increment = 0;
 
             switch (volt) {
                 case "NV":
-                    baseh = 0;
+                    increment = 0;
                     break;
                 case "HV":
-                    baseh = -1;
+                    increment = -1;
                     break;
                 case "LV":
-                    baseh = 1;
+                    increment = 1;
                     break;
                 default:
                     break;
             }
 
-            int index = TranslateColumnNameToIndex(column) + basew + baseh;
+            int index = TranslateColumnNameToIndex(column) + basew + increment;
             string col = GetExcelColumnName(index);
 
             return col;
@@ -816,7 +816,7 @@ namespace FlowMaker
         {
             Excel.Application xlApp  = null;
             Excel.Workbook xlWorkbook = null;
-            Excel._Worksheet Worksheet = null;
+            Excel._Worksheet GeneralWorksheet = null;
             Excel._Worksheet TestFlowWorksheet = null;
 
             // Nothing is started until a file has been picked with the File button.
@@ -835,24 +835,24 @@ namespace FlowMaker
                                        Type.Missing, Type.Missing, Type.Missing, Type.Missing,
                                        Type.Missing, Type.Missing, Type.Missing));
 
-                Worksheet = (Excel._Worksheet)xlWorkbook.Sheets["General"];
+                GeneralWorksheet = (Excel._Worksheet)xlWorkbook.Sheets["General"];
                 TestFlowWorksheet = (Excel._Worksheet)xlWorkbook.Sheets["TestFlow"];
 
                 // Value is dynamic, and an empty cell gives null; each cell is read as text, so an
                 // empty cell gives "" for the IndexOf calls below.
-                Excel.Range range = Worksheet.Cells[3, "C"];
+                Excel.Range range = GeneralWorksheet.Cells[3, "C"];
                 string pro = Convert.ToString((object)range.Value);
 
-                Excel.Range range2 = Worksheet.Cells[5, "C"];
+                Excel.Range range2 = GeneralWorksheet.Cells[5, "C"];
                 string standard = Convert.ToString((object)range2.Value);
 
-                Excel.Range range3 = Worksheet.Cells[6, "C"];
+                Excel.Range range3 = GeneralWorksheet.Cells[6, "C"];
                 string band = Convert.ToString((object)range3.Value);
 
-                Excel.Range range4 = Worksheet.Cells[7, "C"];
+                Excel.Range range4 = GeneralWorksheet.Cells[7, "C"];
                 string bw = Convert.ToString((object)range4.Value);
 
-                Excel.Range range5 = Worksheet.Cells[8, "C"];
+                Excel.Range range5 = GeneralWorksheet.Cells[8, "C"];
                 string mod = Convert.ToString((object)range5.Value);
 
                 // Substring match, so any product text containing "BS" counts as a base station
@@ -1044,7 +1044,7 @@ namespace FlowMaker
         /// count as L and NT.
         /// </summary>
         private string GetNrDLSpuPos(string tab, string testId, string volt, string scs, string temp, string freqRange) {
-            int  base_width = 12;
+            int  base_height = 12;
             int  basew = 0;
             int  baseh = 0;
 
@@ -1078,7 +1078,7 @@ namespace FlowMaker
             string otherCells = "";
             int count = 2;
             for (int subblockIndex = 0; subblockIndex < count; subblockIndex++) {
-                int row_pos = row + subblockIndex * base_width + baseh + basew;
+                int row_pos = row + subblockIndex * base_height + baseh + basew;
                 otherCells += (tab + "!" + column + Convert.ToString(row_pos) + ",");
             }
 
@@ -1414,7 +1414,7 @@ namespace FlowMaker
         /// text matching none of these stays at the edge-left rows.
         /// </summary>
         private string GetNrULSpuPos(string tab, string testId, string volt, string scs, string rb, string waveform, string temp, string freqRange) {
-            int base_width = 12;
+            int base_height = 12;
             int basew = 0;
             int baseh = 0;
 
@@ -1459,7 +1459,7 @@ namespace FlowMaker
             string otherCells = "";
             int count = 2;
             for (int subblockIndex = 0; subblockIndex < count; subblockIndex++) {
-                int row_pos = row + subblockIndex * base_width + baseh + basew + waveform_offset + rb_offset;
+                int row_pos = row + subblockIndex * base_height + baseh + basew + waveform_offset + rb_offset;
                 otherCells += (tab + "!" + column + Convert.ToString(row_pos) + ",");
             }
 
@@ -1485,21 +1485,21 @@ namespace FlowMaker
                 basew = basew + wstep * 2;
             }
 
-            int base_height = 0;
+            int increment = 0;
 
             switch (volt) {
                 case "NV":
-                    base_height = 0;
+                    increment = 0;
                     break;
                 case "HV":
-                    base_height = -1;
+                    increment = -1;
                     break;
                 case "LV":
-                    base_height = 1;
+                    increment = 1;
                     break;
             }
 
-            basew = basew + base_height;
+            basew = basew + increment;
 
             string column = GetExcelColumnName(basew);
             return column;
