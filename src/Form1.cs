@@ -98,8 +98,7 @@ namespace FlowMaker
         private string GetLTESheetName(string standard, string band) {
             string band_number = band.Replace("B", "");
 
-            string tab = standard + " " + band_number;
-            return tab;
+            return standard + " " + band_number;
         }
 
         /// <summary>
@@ -157,9 +156,7 @@ namespace FlowMaker
             }
 
             int index = TranslateColumnNameToIndex(column) + block_width * offsetIndex + basew + increment;
-            string col = GetExcelColumnName(index);
-
-            return col;
+            return GetExcelColumnName(index);
         }
 
         /// <summary>
@@ -237,8 +234,7 @@ namespace FlowMaker
                     break;
             }
 
-            int ret = row + baseh + basew;
-            return ret;
+            return row + baseh + basew;
         }
 
         /// <summary>
@@ -480,8 +476,7 @@ namespace FlowMaker
         private string GetWcdmaSheetName(string standard, string band) {
             string band_number = band.Replace("B", "");
 
-            string tab = standard + " " + band_number;
-            return tab;
+            return standard + " " + band_number;
         }
         /// <summary>
         /// WCDMA receiver spurious cells. The start row is chosen by DUT type and by whether the
@@ -801,9 +796,7 @@ namespace FlowMaker
             }
 
             int index = TranslateColumnNameToIndex(column) + basew + increment;
-            string col = GetExcelColumnName(index);
-
-            return col;
+            return GetExcelColumnName(index);
         }
 
         /// <summary>
@@ -829,11 +822,11 @@ namespace FlowMaker
                 // Excel is shown during the run, so the user can watch the workbook and any dialog
                 // Excel raises.
                 xlApp.Visible = true;
-                xlWorkbook = (Excel.Workbook)(xlApp.Workbooks.Open(xFileName,
+                xlWorkbook = xlApp.Workbooks.Open(xFileName,
                                        Type.Missing, false, Type.Missing,Type.Missing,
                                        Type.Missing, Type.Missing, Type.Missing,
                                        Type.Missing, Type.Missing, Type.Missing, Type.Missing,
-                                       Type.Missing, Type.Missing, Type.Missing));
+                                       Type.Missing, Type.Missing, Type.Missing);
 
                 GeneralWorksheet = (Excel._Worksheet)xlWorkbook.Sheets["General"];
                 TestFlowWorksheet = (Excel._Worksheet)xlWorkbook.Sheets["TestFlow"];
@@ -1501,8 +1494,7 @@ namespace FlowMaker
 
             basew = basew + increment;
 
-            string column = GetExcelColumnName(basew);
-            return column;
+            return GetExcelColumnName(basew);
         }
 
         /// <summary>
